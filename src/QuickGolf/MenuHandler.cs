@@ -196,10 +196,7 @@ namespace QuickGolf
                 {
                     PlayerPrefsX.SetBool(_themeIsUn, true);
                 }
-                // This compares against CurrentTheme as stored, but the next branch lowercases it.
-                // A stored name with capitals matches neither Active nor the not-equal test, so
-                // the theme falls through to NeedCoins.
-                if(menuTheme.Name.ToLower() == PrefsCenter.CurrentTheme)
+                if(menuTheme.Name.ToLower() == PrefsCenter.CurrentTheme.ToLower())
                 {
                     menuTheme.ChangeState(MenuTheme.States.Active);
                 }

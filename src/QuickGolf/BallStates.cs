@@ -1,0 +1,9 @@
+namespace QuickGolf
+{
+    public enum BallStates
+    {
+        Start,
+        Punched,
+        Dead
+    }
+}
