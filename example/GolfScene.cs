@@ -45,7 +45,7 @@ public class GolfScene : Scene
         var levels = new List<LevelsManager.Level>
         {
             Level(1, 0, 20, ("Coin1", -2, 0, 5), ("Coin2", 1, 1, 10)),
-            Level(2, 20, 30, ("Coin3", 0, 0, 5))
+            Level(2, 40, 30, ("Coin3", 0, 0, 5))
         };
 
         var themes = new List<ThemesController.Theme>();
@@ -301,7 +301,9 @@ public class GolfScene : Scene
         var punch = context.Container.Resolve<PunchCursor>();
         Console.WriteLine($"menu {menu.State} | panels: {string.Join(", ", panels.Where(p => p.activeInHierarchy))}");
         var texts = objects.Where(o => o.activeInHierarchy).Select(o =>
-            o.GetComponent<Text>()?.text ?? o.GetComponent<TextMesh>()?.text).Where(t => t != null);
+            (o.GetComponent<Text>()?.text ?? (o.GetComponent<TextMesh>() is TextMesh mesh && mesh.color.a > 0 ? mesh.text : null))
+            is string text ? o.name + ": " + text : null)
+            .Where(t => t != null);
         Console.WriteLine("texts: " + string.Join(" | ", texts));
         Console.WriteLine($"coins {PrefsCenter.CoinsCount} | score {game.LevelScore} | best {PrefsCenter.LvlBestScore}"
             + $" | sound {(PrefsCenter.IsSoundOn ? "on" : "off")}, menu volume {menu.AudioSource.volume}");
