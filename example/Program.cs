@@ -38,7 +38,7 @@ public static class Program
             {
                 scene.Command(words);
             }
-            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidCastException || e is IndexOutOfRangeException)
             {
                 Console.WriteLine("(" + e.Message + ")");
             }
