@@ -31,10 +31,10 @@ public class GolfTests
     [Fact]
     public void ReleaseShootsTheBallAlongTheAimWithThePower()
     {
-        var output = Golf(Shot);
-        Assert.Contains("power 0.28", Example.Screen(output, 2));
-        Assert.Contains("[sound] punch at 1", output);
-        Assert.Contains("ball (-5.73, -1.76, 0.00) | camera (0.00, 0.00, -10.00) | cursor not shown", Example.Screen(output, 3));
+        var output = Golf(Shot + Again);
+        Assert.Contains("power 0.30", Example.Screen(output, 2));
+        Assert.Single(Regex.Matches(output, "punch at 1"));
+        Assert.Contains("ball (-5.71, -1.76, 0.00) | camera (0.00, 0.00, -10.00) | cursor not shown", Example.Screen(output, 3));
     }
 
     [Fact]
@@ -66,6 +66,7 @@ public class GolfTests
         Assert.Contains("ball (34.00, -1.80, 0.00)", Example.Screen(output, 4));
         Assert.Contains("menu InGameStart | panels: PanelInGame", Example.Screen(output, 5));
         Assert.Contains("TxtLevelNumb: 2", Example.Screen(output, 5));
+        Assert.Contains("cursor shown", Example.Screen(output, 5));
         Assert.Contains("camera (40.00, 0.00, -10.00)", Example.Screen(output, 6));
     }
 

@@ -256,6 +256,7 @@ namespace QuickGolf
                 // from one that did not.
                 GameEvent.OnLevelComplete(isGroundTouch);
 
+                ball.ColliderBall.sharedMaterial = settings.BallMatInHole;
                 ball.Trails.emit = false;
                 if (isGroundTouch == true)
                 {
@@ -293,9 +294,6 @@ namespace QuickGolf
                 if(isFindCoin == false)
                     Debug.LogError("Don't find a coin");
             }
-
-            // Runs for every trigger, including coins and bounds, not only the hole.
-            ball.ColliderBall.sharedMaterial = settings.BallMatInHole;
         }
 
         //Доводим шарик до флажка

@@ -212,9 +212,9 @@ namespace QuickGolf
 
         private void UpdatePlaying()
         {
-            // A press starts the power phase only when the cursor is hidden. The release below
+            // A press starts the power phase only while the cursor aims. The release below
             // fires the ball only from Power.
-            if(punchCursor.CurrentState == PunchStates.NotShown && Input.GetMouseButtonDown(0))
+            if(punchCursor.CurrentState == PunchStates.Rotate && Input.GetMouseButtonDown(0))
             {
                 punchCursor.ChangeState(PunchStates.Power);
             }
@@ -269,6 +269,7 @@ namespace QuickGolf
         {
             yield return new WaitForSeconds(waitTime);
             menuHandler.ChangeState(MenuStates.InGameStart);
+            punchCursor.ChangeState(PunchStates.Rotate);
             cameraCtrl.MoveToCurrentLevel();
         }
         #endregion

@@ -5,7 +5,7 @@ using Zenject;
 namespace QuickGolf
 {
     /// <summary>
-    /// The aiming cursor at the ball's tee spot: owns the current PunchState, the aim angle and
+    /// The aiming cursor at the ball's tee spot: owns the current PunchState, the last dot and
     /// the power that BallStatePunched reads.
     /// </summary>
     public class PunchCursor : IInitializable, ITickable
@@ -38,7 +38,6 @@ namespace QuickGolf
 
         public PunchStates CurrentState { get; private set; }
         public Transform LastCursotDot { get { return settings.LastCursorDot; } }
-        public float AimAngle { get; private set; }
         /// <summary>
         /// From 0 to 1, set while the power state runs.
         /// </summary>
@@ -63,7 +62,6 @@ namespace QuickGolf
         /// </summary>
         public void Aim(float angle)
         {
-            AimAngle = angle;
             var pos = levels.CurrentLevel.BallPos;
             settings.Cursor.gameObject.SetActive(true);
             settings.Cursor.SetPos2D(new Vector2(pos.x, pos.y + ball.Radius / 2));

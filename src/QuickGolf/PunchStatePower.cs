@@ -32,8 +32,6 @@ namespace QuickGolf
         {
             time = 0;
             punchCursor.PowerCooficient = 0;
-            // The aim is set again, since the ball may have moved to another tee since Rotate.
-            punchCursor.Aim(punchCursor.AimAngle);
         }
 
         public override void Update()

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace QuickGolf
 {
     /// <summary>
-    /// Swings the aim between two angles until a mouse press moves on to Power.
+    /// Swings the aim between two angles; GameController moves on to Power at a mouse press.
     /// </summary>
     public class PunchStateRotate : PunchState
     {
@@ -41,11 +41,6 @@ namespace QuickGolf
         {
             time += Time.deltaTime;
             punchCursor.Aim(settings.MinAngle + Mathf.PingPong(time * settings.Speed, settings.MaxAngle - settings.MinAngle));
-
-            if (Input.GetMouseButtonDown(0))
-            {
-                punchCursor.ChangeState(PunchStates.Power);
-            }
         }
     }
 }
