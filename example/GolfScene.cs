@@ -308,7 +308,7 @@ public class GolfScene : Scene
         Console.WriteLine($"coins {PrefsCenter.CoinsCount} | score {game.LevelScore} | best {PrefsCenter.LvlBestScore}"
             + $" | sound {(PrefsCenter.IsSoundOn ? "on" : "off")}, menu volume {menu.AudioSource.volume}");
         Console.WriteLine($"ball {(ball.activeSelf ? ball.transform.position.ToString() : "hidden")} | camera {camera.position}"
-            + $" | cursor {(cursor.activeSelf ? $"shown, last dot {lastDot.position}, power {punch.PowerCooficient:0.00}" : "not shown")}");
+            + $" | cursor {(cursor.activeSelf ? $"shown, last dot {lastDot.position}, power {punch.PowerCoefficient:0.00}" : "not shown")}");
         var themeStates = menu.MenuThemes.Select(t => t.Name + " " + themesContent.transform.Cast<Transform>()
             .First(i => i.name == t.Name).Cast<Transform>().FirstOrDefault(s => s.gameObject.activeSelf)?.name);
         Console.WriteLine($"themes: {string.Join(", ", themeStates)} | scenery {sceneries.FirstOrDefault(s => s.activeSelf)}");

@@ -222,14 +222,14 @@ namespace QuickGolf
             var desiredRotationQ = ball.TransBall.rotation;
             // Angle from the ball to the cursor dot in degrees, e.g. a dot 1 up and 1 right gives
             // 45, so transform.right points at the cursor.
-            var rotAngle = Mathf.Atan2(punchCursor.LastCursotDot.position.y - ball.TransBall.position.y, punchCursor.LastCursotDot.position.x - ball.TransBall.position.x) * Mathf.Rad2Deg;
+            var rotAngle = Mathf.Atan2(punchCursor.LastCursorDot.position.y - ball.TransBall.position.y, punchCursor.LastCursorDot.position.x - ball.TransBall.position.x) * Mathf.Rad2Deg;
             desiredRotationQ = Quaternion.Euler(0, 0, rotAngle);
             ball.TransBall.rotation = desiredRotationQ;
 
             ball.RigidBall.isKinematic = false;
             // Impulse scales with the cursor power coefficient, so zero power launches with no
             // force.
-            ball.RigidBall.AddForce(ball.TransBall.right * settings.PunchForce * (float)punchCursor.PowerCooficient, ForceMode2D.Impulse);
+            ball.RigidBall.AddForce(ball.TransBall.right * settings.PunchForce * (float)punchCursor.PowerCoefficient, ForceMode2D.Impulse);
 
             ball.AudioSource.PlayOneShot(settings.PunchSound, settings.PunchVolume);
             // Clears isGroundTouch shortly after launch, so a contact registered in the first
@@ -246,7 +246,7 @@ namespace QuickGolf
                 lastVelocity = ball.RigidBall.velocity;
         }
 
-        #region Notifification handlers
+        #region Notification handlers
         public override void OnTriggerEnter2D(Collider2D other)
         {
             //Дошли до лунки
@@ -372,12 +372,12 @@ namespace QuickGolf
 
             var flag = levelManager.CurrentLevel.Flag;
             var pos = levelManager.CurrentLevel.Flag.gameObject.transform.position;
-            var targerPos = new Vector3(pos.x, pos.y + 2, pos.z);
+            var targetPos = new Vector3(pos.x, pos.y + 2, pos.z);
             var time = 1f;
             settings.ExtraCoinsTrans.SetPos2D(new Vector3(pos.x, pos.y + flag.transform.localScale.y / 2));
             asyncProcessor.StartCoroutine(Tools.ChangeColor(settings.MatCoinsExtra, settings.MatCoinsExtra.color.SetAlpha(0), time));
             asyncProcessor.StartCoroutine(Tools.ChangeColor(TxtCoinsExtra, TxtCoinsExtra.color.SetAlpha(0), time));
-            settings.ExtraCoinsTrans.DOMove(targerPos, time);
+            settings.ExtraCoinsTrans.DOMove(targetPos, time);
 
             PrefsCenter.CoinsCount += ball.CoinsChipIn;
         }

@@ -330,7 +330,7 @@ namespace QuickGolf
             }
             // The state changes right away so input stops, and the menu waits for the text delay.
             state = GameStates.GameOver;
-            asyncProcessor.StartCoroutine(WaitAndBeforGameOverMenus(timeTxtState));
+            asyncProcessor.StartCoroutine(WaitAndBeforeGameOverMenus(timeTxtState));
 
         }
 
@@ -342,14 +342,14 @@ namespace QuickGolf
                 menuHandler.AudioSource.PlayOneShot(settings.ClipGameOver, settings.VolumeGameOver);
             }
             state = GameStates.GameOver;
-            asyncProcessor.StartCoroutine(WaitAndBeforGameOverMenus(timeTxtState));
+            asyncProcessor.StartCoroutine(WaitAndBeforeGameOverMenus(timeTxtState));
         }
 
         /// <summary>
         /// Shows at most one follow-up. Rate-us takes priority, then revive-for-video. Only if
         /// neither is shown does the interstitial check run and the game-over menu appear.
         /// </summary>
-        private IEnumerator WaitAndBeforGameOverMenus(float waitTime)
+        private IEnumerator WaitAndBeforeGameOverMenus(float waitTime)
         {
             yield return new WaitForSeconds(waitTime);
 

@@ -37,11 +37,11 @@ namespace QuickGolf
         }
 
         public PunchStates CurrentState { get; private set; }
-        public Transform LastCursotDot { get { return settings.LastCursorDot; } }
+        public Transform LastCursorDot { get { return settings.LastCursorDot; } }
         /// <summary>
         /// From 0 to 1, set while the power state runs.
         /// </summary>
-        public float PowerCooficient { get; set; }
+        public float PowerCoefficient { get; set; }
 
         public void Initialize()
         {
@@ -66,7 +66,7 @@ namespace QuickGolf
             settings.Cursor.gameObject.SetActive(true);
             settings.Cursor.SetPos2D(new Vector2(pos.x, pos.y + ball.Radius / 2));
             settings.Cursor.rotation = Quaternion.Euler(0, 0, angle);
-            LastCursotDot.position = settings.Cursor.position + settings.Cursor.right * settings.DotDistance;
+            LastCursorDot.position = settings.Cursor.position + settings.Cursor.right * settings.DotDistance;
         }
 
         /// <summary>

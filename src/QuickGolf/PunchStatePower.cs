@@ -31,7 +31,7 @@ namespace QuickGolf
         public override void Start()
         {
             time = 0;
-            punchCursor.PowerCooficient = 0;
+            punchCursor.PowerCoefficient = 0;
         }
 
         public override void Update()
@@ -39,7 +39,7 @@ namespace QuickGolf
             if (Input.GetMouseButton(0))
             {
                 time += Time.deltaTime;
-                punchCursor.PowerCooficient = Mathf.PingPong(time * settings.Speed, 1);
+                punchCursor.PowerCoefficient = Mathf.PingPong(time * settings.Speed, 1);
             }
         }
     }
