@@ -219,17 +219,15 @@ namespace QuickGolf
             ball.Trails.Clear();
             ball.Trails.emit = true;
 
-            var desiredRotationQ = ball.TransBall.rotation;
             // Angle from the ball to the cursor dot in degrees, e.g. a dot 1 up and 1 right gives
             // 45, so transform.right points at the cursor.
             var rotAngle = Mathf.Atan2(punchCursor.LastCursorDot.position.y - ball.TransBall.position.y, punchCursor.LastCursorDot.position.x - ball.TransBall.position.x) * Mathf.Rad2Deg;
-            desiredRotationQ = Quaternion.Euler(0, 0, rotAngle);
-            ball.TransBall.rotation = desiredRotationQ;
+            ball.TransBall.rotation = Quaternion.Euler(0, 0, rotAngle);
 
             ball.RigidBall.isKinematic = false;
             // Impulse scales with the cursor power coefficient, so zero power launches with no
             // force.
-            ball.RigidBall.AddForce(ball.TransBall.right * settings.PunchForce * (float)punchCursor.PowerCoefficient, ForceMode2D.Impulse);
+            ball.RigidBall.AddForce(ball.TransBall.right * settings.PunchForce * punchCursor.PowerCoefficient, ForceMode2D.Impulse);
 
             ball.AudioSource.PlayOneShot(settings.PunchSound, settings.PunchVolume);
             // Clears isGroundTouch shortly after launch, so a contact registered in the first

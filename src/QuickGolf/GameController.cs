@@ -49,7 +49,7 @@ namespace QuickGolf
         private GameStates stateCheck;
 
         //====================================================//
-        private GameController.Settings settings;
+        private Settings settings;
         private Ball ball;
         private PunchCursor punchCursor;
         private AsyncProcessor asyncProcessor;
